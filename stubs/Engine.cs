@@ -57,6 +57,7 @@ namespace UnityEngine {
 						: held[i].x == fingers[i].x && held[i].y == fingers[i].y ? TouchPhase.Stationary : TouchPhase.Moved
 				});
 			held = fingers;
+			frame++;
 
 			Each(m => { if (!m.started) { m.started = true; Call(m, "Start"); } });
 			Each(m => { if (m.started) Call(m, "Update"); });
@@ -78,7 +79,6 @@ namespace UnityEngine {
 
 			foreach (Action a in late.ToArray()) a();
 			late.Clear();
-			frame++;
 			if (next >= 0) Load(next);
 		}
 
