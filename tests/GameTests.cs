@@ -59,4 +59,21 @@ public class GameTests {
 		Assert.False(second.activeSelf);
 		Assert.Equal(-100f, second.transform.position.y);
 	}
+
+	[Fact]
+	public void HealthStarHealsWhenTouchedAndGoesWhenNot() {
+		Play.Load(2);
+		EnemyManager.instance.gameObject.SetActive(false);
+		Assert.Equal(7201, Play.Until(() => GameObject.Find("HealthStar(Clone)"), 7300));
+		GameObject star = GameObject.Find("HealthStar(Clone)");
+		Assert.True(System.Math.Abs(star.transform.position.x) <= 3 && System.Math.Abs(star.transform.position.y) <= 2);
+		Gamemanager.instance.hp = 180;
+		Play.Touch(1, Play.ScreenPoint(star.transform.position));
+		Assert.False(star.activeSelf);
+		Assert.Equal(200f, Gamemanager.instance.hp);
+		Assert.Equal(300, Gamemanager.instance.score);
+
+		Assert.Equal(3000 - 2, Play.Until(() => star.activeSelf));
+		Assert.InRange(Play.Until(() => !star.activeSelf), 1199, 1201);
+	}
 }

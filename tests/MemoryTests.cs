@@ -38,4 +38,22 @@ public class MemoryTests {
 		Play.Frames(40);
 		Assert.True(game.check.transform.localScale.x <= 0 && game.cross.transform.localScale.x <= 0);
 	}
+
+	[Fact]
+	public void CaughtBeatGoesBackWhenItsSideIsTouched() {
+		Play.Load(4);
+		Send(KeyCode.D);
+		BeatScript beat = GameObject.FindWithTag("beat").GetComponent<BeatScript>();
+		Play.Until(() => beat.transform.position.y > 2);
+		int mark = Play.Output.Length;
+		Play.Touch(3, new Vector2(800, 700));
+		Assert.Contains("Player 1: False, False Player 2: False, True", Play.Output);
+		Assert.Equal(2, beat.player);
+		Play.Until(() => beat.transform.position.y < 0);
+		Assert.DoesNotContain("missed", Play.Output.Substring(mark));
+
+		mark = Play.Output.Length;
+		Play.Until(() => !beat.gameObject.activeSelf);
+		Assert.Contains("missed", Play.Output.Substring(mark));
+	}
 }

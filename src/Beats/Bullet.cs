@@ -68,6 +68,11 @@ public class Bullet : MonoBehaviour {
             }
 
             life -= Time.deltaTime;
+            if (transform.position.y > GameController2.playerBoundaryToCenterDistance || transform.position.y < -GameController2.playerBoundaryToCenterDistance)
+            {
+                Gamemanager.instance.TakeDmg(damage);
+                RecycleMan.instance.RecycleDestory(this.gameObject);
+            }
         }
         else
         {

@@ -85,6 +85,7 @@ public class Enemy : MonoBehaviour {
         bullet = RecycleMan.instance.RecycleInstantiate(beatPrefab, this.transform.position + new Vector3(direction.x, direction.y));
 		Bullet b = bullet.GetComponent<Bullet>();
         b.velocity = direction * bulletSpeed;
+        bullet.GetComponent<Rigidbody2D>().velocity = b.velocity;
 		b.target = this.transform;
 		b.damage = damage;
 	    b.life = b.maxLife;

@@ -10,7 +10,7 @@ public class AttackTelegraphRing : MonoBehaviour {
 	public bool isPlaying;
 
 
-	void Start () {
+	void Awake () {
 		
 		ring 	= this.transform.FindChild("Ring").gameObject;
 		marker = this.transform.FindChild("Marker").gameObject;
@@ -23,7 +23,7 @@ public class AttackTelegraphRing : MonoBehaviour {
 	public void StartAnimation(){
 		ring.transform.localScale = Vector3.one * initialScale;
 		marker.transform.position = this.transform.position;
-		iTween.ScaleTo( ring, iTween.Hash( "scale", Vector3.zero, "time", time , "easetype", iTween.EaseType.linear, "onComplete", "OnComplete") );
+		iTween.ScaleTo( ring, iTween.Hash( "scale", Vector3.zero, "time", time , "easetype", iTween.EaseType.linear, "onComplete", "OnComplete", "oncompletetarget", this.gameObject) );
 		iTween.MoveTo( marker, iTween.Hash( "position", ring.transform.position + new Vector3(0, -0.97f), "time", time, "easetype", iTween.EaseType.linear ) );
 		isPlaying = true;
 	}

@@ -23,4 +23,8 @@ public class BeatScript : MonoBehaviour {
             RecycleMan.instance.RecycleDestory(gameObject);
         }
     }
+
+	public void Reverse(){
+		player = 3 - player;
+	}
 }
