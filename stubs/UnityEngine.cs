@@ -214,7 +214,7 @@ namespace UnityEngine {
 	}
 
 	public class Camera : Component {
-		public float orthographicSize = 5;
+		const float orthographicSize = 5;
 
 		public Vector3 ScreenToWorldPoint(Vector3 p) {
 			float unit = 2 * orthographicSize / Screen.height;
