@@ -51,16 +51,17 @@ public class EnemyTests {
 		Assert.True(System.Math.Abs(at.x) <= 3 && System.Math.Abs(at.y) <= 2);
 		AttackTelegraphRing ring = Play.Find<AttackTelegraphRing>("AttackTelegraph(Clone)");
 		Assert.True(ring.isPlaying);
-		Transform scale = ring.transform.FindChild("Ring"), marker = ring.transform.FindChild("Marker");
-		Assert.Equal(3f, scale.localScale.x, 1);
+		Transform circle = ring.transform.FindChild("Ring"), marker = ring.transform.FindChild("Marker");
+		Assert.Equal(3f, circle.localScale.x, 1);
 		Assert.Equal(at.y, marker.position.y, 3);
 
 		GameObject beat = FiredBeat();
 		Assert.False(ring.isPlaying);
-		Assert.Equal(0f, scale.localScale.x, 3);
+		Assert.Equal(0f, circle.localScale.x, 3);
 		Assert.Equal(at.y - 0.97f, marker.position.y, 3);
-		Assert.Equal((1f, 0f, 0f), (ring.GetComponent<ParticleSystem>().startColor.r, ring.GetComponent<ParticleSystem>().startColor.g, ring.GetComponent<ParticleSystem>().startColor.b));
-		Assert.True(ring.GetComponent<ParticleSystem>().isPlaying);
+		ParticleSystem particles = ring.GetComponent<ParticleSystem>();
+		Assert.Equal((1f, 0f, 0f), (particles.startColor.r, particles.startColor.g, particles.startColor.b));
+		Assert.True(particles.isPlaying);
 		Assert.Equal(enemy.bulletSpeed, beat.GetComponent<Rigidbody2D>().velocity.magnitude, 3);
 		Assert.Contains("sound DamageOrHit2", Play.Output);
 		Vector3 from = beat.transform.position;
