@@ -30,7 +30,7 @@ namespace UnityEngine {
 	public struct Quaternion {
 		internal float angle;
 		public static Quaternion identity => new Quaternion();
-		public static Quaternion AngleAxis(float angle, Vector3 axis) => new Quaternion { angle = axis.z < 0 ? -angle : angle };
+		public static Quaternion AngleAxis(float angle, Vector3 axis) => new Quaternion { angle = angle };
 		public static Quaternion FromToRotation(Vector3 from, Vector3 to) =>
 			new Quaternion { angle = (Mathf.Atan2(to.y, to.x) - Mathf.Atan2(from.y, from.x)) * Mathf.Rad2Deg };
 

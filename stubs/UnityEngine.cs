@@ -154,9 +154,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 		internal bool awoken, started;
 
-		public void Invoke(string methodName, float time) {
-			Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, due = Engine.frame + Engine.Frames(time) });
-		}
+		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
 			Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, due = Engine.frame + Engine.Frames(time), every = Engine.Frames(repeatRate) });
