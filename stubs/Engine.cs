@@ -46,16 +46,21 @@ namespace UnityEngine {
 				if (g.transform.parent == null) g.Wake();
 		}
 
-		// One frame: the fingers held and the key that goes down in it.
+		// One frame: the fingers held and the key that goes down in it. fingers[i] is finger i; one off the
+		// screen (x < 0) is not down, so a finger can lift while a later one stays and moves up the touch list.
 		public static void Step(KeyCode key = KeyCode.None, params Vector2[] fingers) {
 			Input.key = key;
 			Input.touches.Clear();
-			for (int i = 0; i < Math.Max(fingers.Length, held.Length); i++)
-				Input.touches.Add(new Touch {
-					position = i < fingers.Length ? fingers[i] : held[i],
-					phase = i >= fingers.Length ? TouchPhase.Ended : i >= held.Length ? TouchPhase.Began
-						: held[i].x == fingers[i].x && held[i].y == fingers[i].y ? TouchPhase.Stationary : TouchPhase.Moved
-				});
+			for (int i = 0; i < Math.Max(fingers.Length, held.Length); i++) {
+				bool down = i < fingers.Length && fingers[i].x >= 0, was = i < held.Length && held[i].x >= 0;
+				if (down || was)
+					Input.touches.Add(new Touch {
+						fingerId = i,
+						position = down ? fingers[i] : held[i],
+						phase = !down ? TouchPhase.Ended : !was ? TouchPhase.Began
+							: held[i].x == fingers[i].x && held[i].y == fingers[i].y ? TouchPhase.Stationary : TouchPhase.Moved
+					});
+			}
 			held = fingers;
 			frame++;
 

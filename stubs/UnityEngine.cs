@@ -197,6 +197,7 @@ namespace UnityEngine {
 	public enum KeyCode { None, A, D, LeftArrow, RightArrow }
 
 	public struct Touch {
+		public int fingerId;
 		public TouchPhase phase;
 		public Vector2 position;
 	}

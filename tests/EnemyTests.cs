@@ -18,7 +18,8 @@ public class EnemyTests {
 		Play.Load(2);
 		Assert.Equal(181, Play.Until(() => EnemyManager.instance.enemies.Count > 0));
 		Assert.Equal(1, EnemyManager.instance.difficulty);
-		FiredBeat();
+		Play.Frames(150); // flown in and telegraphing: it dies before its first beat
+		Assert.Null(GameObject.FindWithTag("beat"));
 		EnemyManager.instance.enemies[0].SendMessage("OnHit", 100f);
 		Play.Until(() => EnemyManager.instance.enemies.Count > 0);
 		Assert.Equal(2, EnemyManager.instance.difficulty);

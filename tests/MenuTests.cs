@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -57,5 +58,13 @@ public class MenuTests {
 		Assert.Empty(TouchInputManager.touches);
 		Play.Touch(13, new Vector2(100, 100));
 		Assert.Contains("SendMessage OnHoldEnded has no receiver!", Play.Output);
+
+		int mark = Play.Output.Length;
+		Vector2 button2 = new Vector2(512, 576);
+		Play.Frames(20, new Vector2(512, 192), button2);
+		Play.Frames(20, new Vector2(-1, -1), button2); // the first finger lifts, the second stays
+		Assert.Equal(0.8f, GameObject.Find("ConfirmButtonP2Fill").transform.localScale.x, 3);
+		Engine.Step();
+		Assert.Equal(2, Regex.Matches(Play.Output.Substring(mark), "OnHoldEnded").Count);
 	}
 }

@@ -98,7 +98,9 @@ public class Enemy : MonoBehaviour {
 	void OnDestory()
 	{
 		RecycleMan.instance.RecycleInstantiate(destoryEffect, this.transform.position);
-		RecycleMan.instance.RecycleDestory(bullet);
+		if(bullet){
+			RecycleMan.instance.RecycleDestory(bullet);
+		}
 		EnemyManager.instance.RemoveEnemy(this.gameObject);
         AudioManager.instance.PlayAudioEffect("Explosion3");
         Gamemanager.instance.AddScore((int)maxHealth);

@@ -38,46 +38,47 @@ public class TouchInputManager : BaseBehavior {
         for (int i = 0; i < Input.touchCount; i++)
         {
             
+            int id = Input.GetTouch(i).fingerId;
             switch (Input.GetTouch(i).phase)
             {
                 case TouchPhase.Began:
-                    if (touches.ContainsKey(i))                    
-                        touches.Remove(i);                  
-                    touches.Add(i, new PlayerTouch(i));
-                    touches[i].position = Input.GetTouch(i).position;
-                    if(touches[i].position.y >= yBorder)                    
-                        touches[i].player = 2;                    
+                    if (touches.ContainsKey(id))                    
+                        touches.Remove(id);                  
+                    touches.Add(id, new PlayerTouch(id));
+                    touches[id].position = Input.GetTouch(i).position;
+                    if(touches[id].position.y >= yBorder)                    
+                        touches[id].player = 2;                    
                     else
-                        touches[i].player = 1;
-                    targetGameObject.SendMessage("OnTapBegan", touches[i]);                    
+                        touches[id].player = 1;
+                    targetGameObject.SendMessage("OnTapBegan", touches[id]);                    
                     break;               
 
                 case TouchPhase.Ended:
-                    if (touches.ContainsKey(i))
+                    if (touches.ContainsKey(id))
                     {    
-                        if(touches[i].time <= tapThreshold)                    
-                            targetGameObject.SendMessage("OnTapEnded", touches[i]);                        
+                        if(touches[id].time <= tapThreshold)                    
+                            targetGameObject.SendMessage("OnTapEnded", touches[id]);                        
                         else
-                            targetGameObject.SendMessage("OnHoldEnded", touches[i]);
+                            targetGameObject.SendMessage("OnHoldEnded", touches[id]);
                         
-                        touches.Remove(i);
+                        touches.Remove(id);
                     }
                     break;
 
                 case TouchPhase.Canceled:
-                    touches.Remove(i);
+                    touches.Remove(id);
                     break;
 
                 case TouchPhase.Moved:
-                    if (touches.ContainsKey(i))                  
-                        touches[i].position = Input.GetTouch(i).position;
+                    if (touches.ContainsKey(id))                  
+                        touches[id].position = Input.GetTouch(i).position;
                     
                     break;
 
             }
             
-            if (touches.ContainsKey(i))
-                touches[i].Update();
+            if (touches.ContainsKey(id))
+                touches[id].Update();
 
         }
        

@@ -17,7 +17,7 @@ public class confirmButton : MonoBehaviour {
         buttonDown = false;
         for (int i = 0; i < Input.touchCount; i++)
         {
-            if (TouchInputManager.touches.ContainsKey(i) && Vector2.Distance(cam.ScreenToWorldPoint(TouchInputManager.touches[i].position), this.transform.position) < 1)
+            if (TouchInputManager.touches.ContainsKey(Input.GetTouch(i).fingerId) && Vector2.Distance(cam.ScreenToWorldPoint(TouchInputManager.touches[Input.GetTouch(i).fingerId].position), this.transform.position) < 1)
                 buttonDown = true;
         }
 
